@@ -15,7 +15,7 @@ namespace CodeBar_wce
 
 		public Config()
 		{
-			string pathCurrent = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string pathCurrent = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string fileConfig = Path.Combine(pathCurrent, "CodeBar-wce.xml");
 
 			if (!File.Exists(fileConfig))

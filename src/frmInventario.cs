@@ -162,7 +162,7 @@ namespace CodeBar_wce
 				}
 				//
 				// Fazer a leitura do codigo de barrar
-				sRetorno = ltr.SetCodeBarInventario();
+				sRetorno = this.EnviaLeitura(ltr);
 				//	
 				// Leitura realizada com sucesso
 				if(sRetorno.Length > 0)
@@ -211,6 +211,14 @@ namespace CodeBar_wce
 				// Fim do 1o if
 
 			}
+		}
+
+		/// <summary>
+		/// Sends the reading to the service; frmDevItens sends it as a return instead.
+		/// </summary>
+		protected virtual string EnviaLeitura(Leitura ltr)
+		{
+			return ltr.SetCodeBarInventario();
 		}
 
 		private void dtgItensDev_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

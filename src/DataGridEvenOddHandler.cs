@@ -1,0 +1,45 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CodeBar_wce
+{
+    /// <summary>
+    /// The application standard of alternating: the odd rows of the grid get a colour of their
+    /// own, in its default style and in every table style added to it afterwards.
+    /// </summary>
+    public class DataGridEvenOddHandler
+    {
+        private Color corLinhaImpar;
+
+        public DataGridEvenOddHandler(DataGrid grid) : this(grid, Color.Honeydew)
+        {
+        }
+
+        protected DataGridEvenOddHandler(DataGrid grid, Color cor)
+        {
+            corLinhaImpar = cor;
+            grid.AlternatingBackColor = cor;
+            grid.TableStyles.CollectionChanged += new CollectionChangeEventHandler(TableStyles_CollectionChanged);
+        }
+
+        private void TableStyles_CollectionChanged(object sender, CollectionChangeEventArgs e)
+        {
+            DataGridTableStyle style = e.Element as DataGridTableStyle;
+            if (e.Action == CollectionChangeAction.Add && style != null)
+            {
+                style.AlternatingBackColor = corLinhaImpar;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The same standard for the lot and order lists.
+    /// </summary>
+    public class DataGridEvenOddHandler_Ped : DataGridEvenOddHandler
+    {
+        public DataGridEvenOddHandler_Ped(DataGrid grid) : base(grid, Color.LightYellow)
+        {
+        }
+    }
+}
