@@ -548,9 +548,10 @@ namespace CodeBar_wce
             dtTipoSetEst = F.GetTipoSetorEstoque("", "", 1, cod_lote, out S_error_code).Tables[0];
             dtTipoSetEst.TableName = "Mercadorias para Carregamento";
             // Binding the data source changes the combo text and raises TextChanged, which already
-            // loads the grid once before TipoSetorEstoque runs on the next line.
-            cbbTipoSetorEstoque.DataSource = dtTipoSetEst;
+            // loads the grid once before TipoSetorEstoque runs on the next line. ValueMember goes
+            // first so that text is already a "code-name" entry.
             cbbTipoSetorEstoque.ValueMember = "COMBO";
+            cbbTipoSetorEstoque.DataSource = dtTipoSetEst;
             TipoSetorEstoque();
         }
         private void LimpaItem()
