@@ -125,6 +125,7 @@ namespace CodeBar_wce
             this.btnFinalPed.Size = new System.Drawing.Size(103, 33);
             this.btnFinalPed.TabIndex = 8;
             this.btnFinalPed.Text = "Fechar Pedido";
+            this.btnFinalPed.Click += new System.EventHandler(this.btnFinalPed_Click);
             // 
             // btnLimpaPed
             // 
@@ -133,6 +134,7 @@ namespace CodeBar_wce
             this.btnLimpaPed.Size = new System.Drawing.Size(103, 33);
             this.btnLimpaPed.TabIndex = 7;
             this.btnLimpaPed.Text = "Limpar Pedido";
+            this.btnLimpaPed.Click += new System.EventHandler(this.btnLimpaPed_Click);
 
             // 
             // frmItensPedido
