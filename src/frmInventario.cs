@@ -45,7 +45,7 @@ namespace CodeBar_wce
             this.pnlTxtLeitura = new System.Windows.Forms.Panel();
             this.txtLeitura = new System.Windows.Forms.TextBox();
             this.pnlDtg = new System.Windows.Forms.Panel();
-            this.dtgInventario = new System.Windows.Forms.DataGrid();
+            this.dtgInventario = new DataGridTerminal();
             this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
             this.pnlTxtLeitura.SuspendLayout();
             this.pnlDtg.SuspendLayout();

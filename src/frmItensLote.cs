@@ -52,7 +52,7 @@ namespace CodeBar_wce
             this.panel2 = new System.Windows.Forms.Panel();
             this.txtLeitura = new System.Windows.Forms.TextBox();
             this.panel3 = new System.Windows.Forms.Panel();
-            this.dtgMercCarregItens = new System.Windows.Forms.DataGrid();
+            this.dtgMercCarregItens = new DataGridTerminal();
             this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
             this.panel1.SuspendLayout();
             this.panel2.SuspendLayout();

@@ -33,7 +33,7 @@ namespace CodeBar_wce
             this.txtLeitura = new System.Windows.Forms.TextBox();
             this.pnlItens = new System.Windows.Forms.Panel();
             this.lblEtiqPeso = new System.Windows.Forms.Label();
-            this.dtgItens = new System.Windows.Forms.DataGrid();
+            this.dtgItens = new DataGridTerminal();
             this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
             this.timer1 = new System.Windows.Forms.Timer();
             this.panel1 = new System.Windows.Forms.Panel();

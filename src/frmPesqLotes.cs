@@ -57,7 +57,7 @@ namespace CodeBar_wce
 			this.pnlGrid = new System.Windows.Forms.Panel();
 			this.pnlNaveg = new System.Windows.Forms.Panel();
 			this.btnConfLote = new System.Windows.Forms.Button();
-			this.dtgLotes = new System.Windows.Forms.DataGrid();
+			this.dtgLotes = new DataGridTerminal();
 			this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
 			this.dataGridTextBoxColumn2 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn4 = new System.Windows.Forms.DataGridTextBoxColumn();

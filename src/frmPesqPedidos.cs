@@ -48,7 +48,7 @@ namespace CodeBar_wce
 
 		private void InitializeComponent()
 		{
-			this.dtgPesqPedidos = new System.Windows.Forms.DataGrid();
+			this.dtgPesqPedidos = new DataGridTerminal();
 			this.dataGridTableStyle1 = new System.Windows.Forms.DataGridTableStyle();
 			this.dataGridTextBoxColumn1 = new System.Windows.Forms.DataGridTextBoxColumn();
 			this.dataGridTextBoxColumn2 = new System.Windows.Forms.DataGridTextBoxColumn();
