@@ -109,9 +109,10 @@ namespace CodeBar_wce.Tests
             return (DataTable)Campo<DataGrid>(f, grade).DataSource;
         }
 
-        protected static string Valor(Form f, string grade, string coluna, object cod_prod)
+        /// <summary>"Qtd Conf." of a product in the screen's grid.</summary>
+        protected static decimal QtdConf(Form f, string grade, int cod_prod)
         {
-            return Tabela(f, grade).Select("COD_PROD = " + cod_prod)[0][coluna].ToString();
+            return Convert.ToDecimal(Tabela(f, grade).Select("COD_PROD = " + cod_prod)[0]["QTDCONF_FAT"]);
         }
 
         protected static WSCodeBar Servico()
@@ -168,10 +169,15 @@ namespace CodeBar_wce.Tests
                     Form topo = Topo();
                     if (abortar)
                     {
-                        if (topo != null)
+                        if (topo != null && !ocupado)
                         {
-                            topo.DialogResult = DialogResult.Cancel;
-                            topo.Close();
+                            ocupado = true;
+                            topo.BeginInvoke((MethodInvoker)delegate
+                            {
+                                ocupado = false;
+                                topo.DialogResult = DialogResult.Cancel;
+                                topo.Close();
+                            });
                         }
                         return;
                     }
@@ -220,8 +226,12 @@ namespace CodeBar_wce.Tests
                 timer.Stop();
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
-            ui.Join();
+            if (!ui.Join(TimeSpan.FromMinutes(2)))
+            {
+                throw new TimeoutException("As telas não fecharam.");
+            }
             if (erro != null)
             {
                 throw new Exception("Falha na tela: " + erro.Message, erro);
