@@ -142,6 +142,7 @@ namespace CodeBar_wce {
 			this.Controls.Add(this.pnlDevReap);
 			this.Controls.Add(this.pnlInfo);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.KeyPreview = true;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmDevolucao";
