@@ -29,7 +29,7 @@ namespace CodeBar_wce.Tests
                 Em<frmDevolucao>(f => f.Close()),
                 Em<frmMenu>(f => Campo<Button>(f, "btnInventario").PerformClick()),
                 Em<frmInventario>(f => Tecla(Campo<TextBox>(f, "txtLeitura"), Keys.Escape)),
-                Em<frmMenu>(f => f.Close()));
+                Em<frmMenu>(f => Tecla(Campo<Button>(f, "btnInventario"), Keys.Escape)));
             Assert.Equal("maria", frmLogin.sUsuario);
         }
     }

@@ -82,12 +82,13 @@ namespace CodeBar_wce.Tests
             throw new MissingFieldException(objeto.GetType().Name, nome);
         }
 
-        /// <summary>A key as the control gets it: the dialog-key pass first, then KeyDown.</summary>
+        /// <summary>A key pressed on the control, as the message loop hands it on.</summary>
         protected static void Tecla(Control controle, Keys tecla)
         {
-            if (!(bool)typeof(Control).GetMethod("ProcessDialogKey", Membros).Invoke(controle, new object[] { tecla }))
+            Message m = Message.Create(controle.Handle, 0x0100, (IntPtr)tecla, IntPtr.Zero);
+            if (!controle.PreProcessMessage(ref m))
             {
-                controle.GetType().GetMethod("OnKeyDown", Membros).Invoke(controle, new object[] { new KeyEventArgs(tecla) });
+                typeof(Control).GetMethod("WndProc", Membros).Invoke(controle, new object[] { m });
             }
         }
 
@@ -181,17 +182,17 @@ namespace CodeBar_wce.Tests
                         }
                         return;
                     }
-                    if (fila.Count == 0 || ocupado)
+                    if (ocupado)
                     {
                         return;
                     }
                     if (DateTime.Now > limite)
                     {
-                        erro = new TimeoutException("Passo " + fila.Peek().Nome + " não alcançado; tela: " + (topo == null ? "nenhuma" : topo.Name));
+                        erro = new TimeoutException((fila.Count == 0 ? "Telas abertas após o último passo" : "Passo " + fila.Peek().Nome + " não alcançado") + "; tela: " + (topo == null ? "nenhuma" : topo.Name));
                         abortar = true;
                         return;
                     }
-                    if (topo == null || !fila.Peek().Pronto(topo))
+                    if (fila.Count == 0 || topo == null || !fila.Peek().Pronto(topo))
                     {
                         return;
                     }
