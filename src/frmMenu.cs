@@ -48,6 +48,7 @@ namespace CodeBar_wce {
 			this.pnlConferencia.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlConferencia.Name = "pnlConferencia";
 			this.pnlConferencia.Size = new System.Drawing.Size(638, 60);
+			this.pnlConferencia.TabIndex = 0;
 			// 
 			// btnConferencia
 			// 
@@ -71,6 +72,7 @@ namespace CodeBar_wce {
 			this.pnlDevolucao.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlDevolucao.Name = "pnlDevolucao";
 			this.pnlDevolucao.Size = new System.Drawing.Size(638, 60);
+			this.pnlDevolucao.TabIndex = 1;
 			// 
 			// btnDevolucao
 			// 
@@ -94,6 +96,7 @@ namespace CodeBar_wce {
 			this.pnlInventario.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlInventario.Name = "pnlInventario";
 			this.pnlInventario.Size = new System.Drawing.Size(638, 60);
+			this.pnlInventario.TabIndex = 2;
 			// 
 			// btnInventario
 			// 
