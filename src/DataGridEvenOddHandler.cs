@@ -10,25 +10,26 @@ namespace CodeBar_wce
     /// </summary>
     public class DataGridEvenOddHandler
     {
-        private Color corLinhaImpar;
-
         public DataGridEvenOddHandler(DataGrid grid) : this(grid, Color.Honeydew)
         {
         }
 
+        /// <summary>
+        /// The screens build a handler on every reload: the grid keeps one subscription.
+        /// </summary>
         protected DataGridEvenOddHandler(DataGrid grid, Color cor)
         {
-            corLinhaImpar = cor;
             grid.AlternatingBackColor = cor;
+            grid.TableStyles.CollectionChanged -= new CollectionChangeEventHandler(TableStyles_CollectionChanged);
             grid.TableStyles.CollectionChanged += new CollectionChangeEventHandler(TableStyles_CollectionChanged);
         }
 
-        private void TableStyles_CollectionChanged(object sender, CollectionChangeEventArgs e)
+        private static void TableStyles_CollectionChanged(object sender, CollectionChangeEventArgs e)
         {
             DataGridTableStyle style = e.Element as DataGridTableStyle;
-            if (e.Action == CollectionChangeAction.Add && style != null)
+            if (e.Action == CollectionChangeAction.Add && style != null && style.DataGrid != null)
             {
-                style.AlternatingBackColor = corLinhaImpar;
+                style.AlternatingBackColor = style.DataGrid.AlternatingBackColor;
             }
         }
     }

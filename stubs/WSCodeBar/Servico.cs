@@ -308,7 +308,8 @@ namespace WSCodeBarStub
 
         public string SetItemDevol(string codebar, string tipo)
         {
-            if (codebar.Length != 38 || Produto(int.Parse(codebar.Substring(18, 7))) == null)
+            int cod_prod;
+            if (codebar.Length != 38 || !int.TryParse(codebar.Substring(18, 7), out cod_prod) || Produto(cod_prod) == null)
             {
                 return Recusa + "Produto da etiqueta " + codebar + " não encontrado.";
             }
