@@ -160,11 +160,12 @@ namespace CodeBar_wce.Tests
                 DateTime limite = DateTime.Now.AddSeconds(20);
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = 50;
-                Application.ThreadException += delegate (object s, ThreadExceptionEventArgs e)
+                ThreadExceptionEventHandler falha = delegate (object s, ThreadExceptionEventArgs e)
                 {
                     erro = erro ?? e.Exception;
                     abortar = true;
                 };
+                Application.ThreadException += falha;
                 timer.Tick += delegate
                 {
                     Form topo = Topo();
@@ -225,6 +226,7 @@ namespace CodeBar_wce.Tests
                     erro = erro ?? x;
                 }
                 timer.Stop();
+                Application.ThreadException -= falha;
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
