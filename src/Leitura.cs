@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using CodeBar_wce.wscodebar;
 
 namespace CodeBar_wce
@@ -214,8 +215,8 @@ namespace CodeBar_wce
                     seq = int.Parse(CodeBar.Substring(14, 4));
                     cod_prod = int.Parse(CodeBar.Substring(18, 7));
                     // Quantity is four integer digits plus three decimals, so "0012" and "500"
-                    // give 12.500.
-                    qtd = decimal.Parse(CodeBar.Substring(25, 4) + "." + CodeBar.Substring(29, 3));
+                    // give 12.500, whatever the terminal's culture.
+                    qtd = decimal.Parse(CodeBar.Substring(25, 4) + "." + CodeBar.Substring(29, 3), CultureInfo.InvariantCulture);
                     // Expiry is YYMMDD at positions 32-37 with "20" prefixed, so only years
                     // 2000-2099 can be expressed.
                     d_validade = DateTime.Parse("20" + CodeBar.Substring(32, 2) + "-" + CodeBar.Substring(34, 2) + "-" + CodeBar.Substring(36, 2));
@@ -233,7 +234,7 @@ namespace CodeBar_wce
                         // Weighed label: product is digits 1-6 and quantity is 2 integer digits
                         // plus 3 decimals, so "05" and "250" give 5.250. The last character is not
                         // read.
-                        qtd = decimal.Parse(CodeBar.Substring(7, 2) + "." + CodeBar.Substring(9, 3));
+                        qtd = decimal.Parse(CodeBar.Substring(7, 2) + "." + CodeBar.Substring(9, 3), CultureInfo.InvariantCulture);
                     }
                     else
                     {

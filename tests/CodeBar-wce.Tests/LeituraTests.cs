@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using Xunit;
 
 namespace CodeBar_wce.Tests
@@ -37,6 +39,19 @@ namespace CodeBar_wce.Tests
 
             Leitura invalida = new Leitura("X891000100103", 0, Itens());
             Assert.Equal("001-Decompoe Codigo", invalida.CodigoErro);
+
+            // A terminal set to Brazilian Portuguese, where "." groups thousands.
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                Assert.Equal(12.5m, new Leitura("12000000100003000400010010012500301231", 0, Itens()).qtd);
+                Assert.Equal(5.25m, new Leitura("2001003052509", 0, Itens()).qtd);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
         }
 
         [Fact]
