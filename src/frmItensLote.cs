@@ -266,8 +266,12 @@ namespace CodeBar_wce
         private void TipoSetorEstoque()
         {
             // Takes the text before the first "-" as the sector code, so an entry "12-..." gives
-            // TipoSetor 12. With no "-" IndexOf returns -1 and Substring throws; a non-numeric
-            // prefix makes int.Parse throw.
+            // TipoSetor 12. Text with no "-" (being typed, or an empty combo) keeps the last
+            // sector; a non-numeric prefix makes int.Parse throw.
+            if (cbbTipoSetorEstoque.Text.IndexOf("-") < 0)
+            {
+                return;
+            }
             TipoSetor = int.Parse(cbbTipoSetorEstoque.Text.Substring(0, cbbTipoSetorEstoque.Text.Length - (cbbTipoSetorEstoque.Text.Length - cbbTipoSetorEstoque.Text.IndexOf("-"))));
         }
         private void AtualizaGridItensLote()
@@ -556,9 +560,13 @@ namespace CodeBar_wce
         }
         private void LimpaItem()
         {
-            // Reads the row under the grid cursor from the bound table. With an empty table,
-            // CurrentRowIndex is -1 and the indexer throws. A COD_PROD that is not an integer
+            // Reads the row under the grid cursor from the bound table; with no table, or no row
+            // under the cursor, there is no item to clear. A COD_PROD that is not an integer
             // makes int.Parse throw.
+            if (dtgMercCarregItens.DataSource == null || dtgMercCarregItens.CurrentRowIndex < 0 || dtgMercCarregItens.CurrentRowIndex >= ((DataTable)(dtgMercCarregItens.DataSource)).Rows.Count)
+            {
+                return;
+            }
             int s_CodProd = int.Parse(((DataTable)(dtgMercCarregItens.DataSource)).Rows[dtgMercCarregItens.CurrentRowIndex]["COD_PROD"].ToString());
             string s_Prod = ((DataTable)(dtgMercCarregItens.DataSource)).Rows[dtgMercCarregItens.CurrentRowIndex]["DESCRICAO"].ToString();
             string str = "Deseja limpar conferência do item: " + s_CodProd + "-" + s_Prod + " ?";

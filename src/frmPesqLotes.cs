@@ -199,11 +199,16 @@ namespace CodeBar_wce
 		}
 
 		/// <summary>
-		/// Every lookup uses the grid's current row, so at least one lot must be loaded; an empty
-		/// table makes the row index invalid.
+		/// Every lookup uses the grid's current row; with no lot under it (an empty list, or the
+		/// grid's new-row line) nothing is opened.
 		/// </summary>
 		private void dtgLotes_DoubleClick(object sender, System.EventArgs e)
 		{
+			if(dtgLotes.CurrentRowIndex < 0 || dtgLotes.CurrentRowIndex >= this.dtLotes.Rows.Count)
+			{
+				return;
+			}
+
 			// Carega a classe de Config
 			Config cfg = new Config();
 
@@ -266,6 +271,11 @@ namespace CodeBar_wce
 		/// </summary>
 		private void btnConfLote_Click(object sender, System.EventArgs e)
 		{
+			// Sem lote na linha atual, nada a conferir
+			if(dtgLotes.CurrentRowIndex < 0 || dtgLotes.CurrentRowIndex >= this.dtLotes.Rows.Count)
+			{
+				return;
+			}
 			// Pega o lote
 			int cod_lote = int.Parse(((System.Data.DataTable)this.dtgLotes.DataSource).Rows[dtgLotes.CurrentRowIndex]["COD_LOTE"].ToString());
 			// Alterar

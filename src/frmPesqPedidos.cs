@@ -168,6 +168,12 @@ namespace CodeBar_wce
 
 		private void dtgPesqPedidos_DoubleClick(object sender, System.EventArgs e)
 		{
+			// Sem pedido na linha atual, nada a abrir
+			if (dtgPesqPedidos.CurrentRowIndex < 0 || dtgPesqPedidos.CurrentRowIndex >= dtPedidos.Rows.Count)
+			{
+				return;
+			}
+
 			WSCodeBar WS = new WSCodeBar();
 			Config c = new Config();
 			WS.Url = c.URLWebService;

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Windows.Forms;
 using Xunit;
 
@@ -23,6 +24,9 @@ namespace CodeBar_wce.Tests
                     Le(f, "11000000100001000100010010002000301231");
                     Assert.Equal(3m, QtdConf(f, "dtgMercCarregItens", 1001));
                     setores.SelectedIndex = 1;
+                    Assert.Equal(15, f.TipoSetor);
+                    // Text typed over the entry keeps the sector until it is a "code-name" again.
+                    setores.Text = "1";
                     Assert.Equal(15, f.TipoSetor);
                     Le(f, "2001003012509");
                     Assert.Equal(1.25m, QtdConf(f, "dtgMercCarregItens", 1003));
@@ -63,6 +67,44 @@ namespace CodeBar_wce.Tests
                 }),
                 Alerta("Lote 999 não encontrado"),
                 Em<frmPesqLotes>(f => f.Close()));
+        }
+    
+        [Fact]
+        public void SemLotesEnterEConfereLoteNadaFazem()
+        {
+            DadosDoServico().Tables["LOTE"].Rows.Clear();
+            Roda(() => new frmPesqLotes().ShowDialog(),
+                ComDados<frmPesqLotes>("dtgLotes", f =>
+                {
+                    Tecla(Campo<DataGrid>(f, "dtgLotes"), Keys.Enter);
+                    Campo<Button>(f, "btnConfLote").PerformClick();
+                    f.Close();
+                }));
+        }
+
+        [Fact]
+        public void LoteSemPedidosAbreListasVazias()
+        {
+            foreach (DataRow pedido in DadosDoServico().Tables["PEDIDO"].Select("COD_LOTE = '100'"))
+            {
+                pedido.Delete();
+            }
+            frmPesqPedidos pedidos = new frmPesqPedidos();
+            pedidos.cod_lote = 100;
+            frmItensLote itens = new frmItensLote();
+            itens.cod_lote = 100;
+            Roda(() => { pedidos.ShowDialog(); itens.ShowDialog(); },
+                ComDados<frmPesqPedidos>("dtgPesqPedidos", f =>
+                {
+                    Tecla(Campo<DataGrid>(f, "dtgPesqPedidos"), Keys.Enter);
+                    f.Close();
+                }),
+                ComDados<frmItensLote>("dtgMercCarregItens", f =>
+                {
+                    Assert.Equal(0, Tabela(f, "dtgMercCarregItens").Rows.Count);
+                    Campo<Button>(f, "btnLimpaItem").PerformClick();
+                    f.Close();
+                }));
         }
     }
 }

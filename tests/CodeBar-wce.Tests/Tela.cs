@@ -28,6 +28,17 @@ namespace CodeBar_wce.Tests
             servidor.Stop();
         }
 
+        /// <summary>What the stand-in holds, for a test to set up before the screens ask for it.</summary>
+        protected DataSet DadosDoServico()
+        {
+            return Campo<DataSet>(Campo<Servico>(servidor, "servico"), "dados");
+        }
+
+        protected void ParaServico()
+        {
+            servidor.Stop();
+        }
+
         protected class Passo
         {
             public string Nome;
