@@ -407,10 +407,13 @@ namespace CodeBar_wce
 			}
 			catch(Exception err)
 			{
-				// Wraps the failure with context and throws it again out of the Activated handler;
-				// the original exception type and stack are replaced.
-				throw new Exception("Erro ao carregar o lotes em aberto. " + err.Message.ToString());
-				
+				// Shows the failure and closes the list, since the alert's closing activates the
+				// form again and would call the service once more.
+				frmAlertas frmAlerta = new frmAlertas();
+				frmAlerta.SetMessage("Erro ao carregar o lotes em aberto. " + err.Message.ToString());
+				frmAlerta.ShowDialog();
+				frmAlerta.Dispose();
+				this.Close();
 			}
 
 		}

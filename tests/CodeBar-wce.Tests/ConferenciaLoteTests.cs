@@ -106,5 +106,13 @@ namespace CodeBar_wce.Tests
                     f.Close();
                 }));
         }
+
+        [Fact]
+        public void ServicoForaDoArAvisaEFechaALista()
+        {
+            ParaServico();
+            Roda(() => new frmPesqLotes().ShowDialog(),
+                Alerta("Erro ao carregar o lotes em aberto."));
+        }
     }
 }
