@@ -154,6 +154,7 @@ namespace CodeBar_wce
 					frmAlerta = new frmAlertas();					
 					frmAlerta.SetMessage("Produto vencido !");			
 					frmAlerta.ShowDialog();					
+					frmAlerta.Dispose();
 					//					
 					this.txtLeitura.Text = "";
 					// An expired item is never sent to the service or listed; the box is cleared
@@ -176,6 +177,7 @@ namespace CodeBar_wce
 						// nothing and the whole reply is shown.
 						frmAlerta.SetMessage(sRetorno.Replace("Método não executado -",""));			
 						frmAlerta.ShowDialog();							
+						frmAlerta.Dispose();
 						this.txtLeitura.Text = "";
 						return;
 					}
@@ -188,6 +190,7 @@ namespace CodeBar_wce
 							frmAlerta = new frmAlertas();
 							frmAlerta.SetMessage(sRetorno);			
 							frmAlerta.ShowDialog();					
+							frmAlerta.Dispose();
 							//
 							
 							this.txtLeitura.Text = "";
@@ -197,9 +200,8 @@ namespace CodeBar_wce
 						//
 						// Add os dados na tela
 						ltr.PreencheGridDevol();
-						// DataBindings.Count counts the grid's property bindings, not its rows, so
-						// this index does not follow the number of rows read.
-						dtgInventario.CurrentRowIndex = this.dtgInventario.DataBindings.Count ;		
+						// Moves the grid to the last row, the reading just listed.
+						dtgInventario.CurrentRowIndex = ((System.Data.DataTable)this.dtgInventario.DataSource).Rows.Count - 1;
 						this.txtLeitura.Text = "";
 
 						//

@@ -196,6 +196,7 @@ namespace CodeBar_wce
                     frmAlertas f_alerta = new frmAlertas();
                     f_alerta.SetMessage("Produto não encontrado no lote ! "+L.cod_prod.ToString()+"  "+L.MensagemErro);
                     f_alerta.ShowDialog();
+                    f_alerta.Dispose();
                     txtLeitura.Text = "";
                     return;
                 }
@@ -209,6 +210,7 @@ namespace CodeBar_wce
                     frmAlertas f_alerta = new frmAlertas();
                     f_alerta.SetMessage("Produto vencido !");
                     f_alerta.ShowDialog();
+                    f_alerta.Dispose();
                     
                     txtLeitura.Text = "";
                     return;
@@ -226,6 +228,7 @@ namespace CodeBar_wce
                         frmAlertas f_alerta = new frmAlertas();
                         f_alerta.SetMessage(s_Erro.Replace("Método não executado -", ""));
                         f_alerta.ShowDialog();
+                        f_alerta.Dispose();
                         txtLeitura.Text = "";
                         return;
                     }
@@ -238,6 +241,7 @@ namespace CodeBar_wce
                             frmAlertas f_alerta = new frmAlertas();
                             f_alerta.SetMessage(s_Erro);
                             f_alerta.ShowDialog();
+                            f_alerta.Dispose();
                             txtLeitura.Text = "";
                             return;
                         }

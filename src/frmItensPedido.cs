@@ -54,6 +54,7 @@ namespace CodeBar_wce
                     frmAlertas frmA = new frmAlertas();
                     frmA.SetMessage("Produto não encontrado no pedido de venda ! "+l.cod_prod.ToString()+"  "+l.MensagemErro);
                     frmA.ShowDialog();
+                    frmA.Dispose();
                     txtLeitura.Text = "";
                     return;
                 }
@@ -91,6 +92,7 @@ namespace CodeBar_wce
                     frmAlertas frmA = new frmAlertas();
                     frmA.SetMessage("Produto vencido !");
                     frmA.ShowDialog();
+                    frmA.Dispose();
                     txtLeitura.Text = "";
                     lblEtiqPeso.Visible = false;
                     cod_prod_temp = 0;
@@ -118,6 +120,7 @@ namespace CodeBar_wce
                         frmAlertas frmA = new frmAlertas();
                         frmA.SetMessage(ret.Replace("Método não executado -", ""));
                         frmA.ShowDialog();
+                        frmA.Dispose();
                         txtLeitura.Text = "";
                         return;
                     }
@@ -128,6 +131,7 @@ namespace CodeBar_wce
                             frmAlertas frmA = new frmAlertas();
                             frmA.SetMessage(ret);
                             frmA.ShowDialog();
+                            frmA.Dispose();
                             txtLeitura.Text = "";
                             return;
                         }
