@@ -68,7 +68,7 @@ namespace CodeBar_wce.Tests
                 Alerta("Lote 999 não encontrado"),
                 Em<frmPesqLotes>(f => f.Close()));
         }
-    
+
         [Fact]
         public void SemLotesEnterEConfereLoteNadaFazem()
         {
