@@ -31,10 +31,10 @@ namespace CodeBar_wce
 
 				docXML.Load(fileConfig);
 
-				this.URLWebService = ((XmlNode)((XmlNode)((XmlNode)docXML)["Config"])["URLWEBSERVICE"]).InnerText.ToString();
-        this.TipoExibicaoProdutos = ((XmlNode)((XmlNode)((XmlNode)docXML)["Config"])["TIPOEXIBICAOPRODUTOS"]).InnerText.ToString();
-			  this.TipoExibicaoConferencia = ((XmlNode)((XmlNode)((XmlNode)docXML)["Config"])["TIPOEXIBICAOCONFERENCIA"]).InnerText.ToString();
-        this.BloqDigitacaoCodBarras = ((XmlNode)((XmlNode)((XmlNode)docXML)["Config"])["BLOQDIGITACAOCODBAR"]).InnerText.ToString();
+				this.URLWebService = docXML["Config"]["URLWEBSERVICE"].InnerText;
+        this.TipoExibicaoProdutos = docXML["Config"]["TIPOEXIBICAOPRODUTOS"].InnerText;
+			  this.TipoExibicaoConferencia = docXML["Config"]["TIPOEXIBICAOCONFERENCIA"].InnerText;
+        this.BloqDigitacaoCodBarras = docXML["Config"]["BLOQDIGITACAOCODBAR"].InnerText;
       }
             catch (Exception erro) 
 			{

@@ -370,7 +370,7 @@ namespace CodeBar_wce
 
                 Config config = new Config();
 
-                ws.Url = config.URLWebService; ;
+                ws.Url = config.URLWebService;
 
                 retorno = ws.SetItemInventario("", "", cod_emp, cod_fil, cod_prod, CodeBar, qtd, frmLogin.sUsuario, "Win-CE", "Inventário");
             }
