@@ -276,7 +276,7 @@ namespace CodeBar_wce
             {
                 return;
             }
-            TipoSetor = int.Parse(cbbTipoSetorEstoque.Text.Substring(0, cbbTipoSetorEstoque.Text.Length - (cbbTipoSetorEstoque.Text.Length - cbbTipoSetorEstoque.Text.IndexOf("-"))));
+            TipoSetor = int.Parse(cbbTipoSetorEstoque.Text.Substring(0, cbbTipoSetorEstoque.Text.IndexOf("-")));
         }
         private void AtualizaGridItensLote()
         {
@@ -284,22 +284,22 @@ namespace CodeBar_wce
             ConfiguraLayoutGrid();
           
             //Busca Mercadorias para Carregamento
-            WSCodeBar F = new WSCodeBar();
+            WSCodeBar ws = new WSCodeBar();
             string S_error_code = "";
             CodeBar_wce.Config config = new Config();
-            F.Url = config.URLWebService;
+            ws.Url = config.URLWebService;
 
             try
             {
                 // Only the first table of the returned DataSet is used. The table is renamed
                 // "Itens Lote" because the grid style built in ConfiguraLayoutGrid maps by that
                 // name; without the rename the custom columns would not apply.
-                dtItensLotes = F.GetItensLoteMercCarreg("", "", 1, cod_lote, TipoSetor, out S_error_code).Tables[0];
+                dtItensLotes = ws.GetItensLoteMercCarreg("", "", 1, cod_lote, TipoSetor, out S_error_code).Tables[0];
                 dtItensLotes.TableName = "Itens Lote";
 
                 // This check runs after TableName was already set on the same reference, so a null
                 // table throws before reaching it and is caught below.
-                if (!(dtItensLotes == null))
+                if (dtItensLotes != null)
                 {
                     dtgMercCarregItens.DataSource = dtItensLotes;
 
@@ -342,11 +342,11 @@ namespace CodeBar_wce
                 {
 
                     // DESCRICAO
-                    DataGridColumnStyle columnStyle201 = new DataGridTextBoxColumn();
-                    columnStyle201.MappingName = "DESCRICAO";
-                    columnStyle201.HeaderText = "Descrição";
-                    columnStyle201.Width = 100;
-                    style1.GridColumnStyles.Add(columnStyle201);
+                    DataGridColumnStyle columnStyle1 = new DataGridTextBoxColumn();
+                    columnStyle1.MappingName = "DESCRICAO";
+                    columnStyle1.HeaderText = "Descrição";
+                    columnStyle1.Width = 100;
+                    style1.GridColumnStyles.Add(columnStyle1);
 
 
                     DataGridColumnStyle columnStyle4 = new DataGridTextBoxColumn();
@@ -411,11 +411,11 @@ namespace CodeBar_wce
                     style1.GridColumnStyles.Add(columnStyle9);
 
                     // CAP.PESO
-                    DataGridColumnStyle columnStyle100 = new DataGridTextBoxColumn();
-                    columnStyle100.MappingName = "HAB_CAPPESO";
-                    columnStyle100.HeaderText = "Cap.Peso";
-                    columnStyle100.Width = 60;
-                    style1.GridColumnStyles.Add(columnStyle100);
+                    DataGridColumnStyle columnStyle10 = new DataGridTextBoxColumn();
+                    columnStyle10.MappingName = "HAB_CAPPESO";
+                    columnStyle10.HeaderText = "Cap.Peso";
+                    columnStyle10.Width = 60;
+                    style1.GridColumnStyles.Add(columnStyle10);
 
                 }
 
@@ -458,11 +458,11 @@ namespace CodeBar_wce
                     style1.GridColumnStyles.Add(columnStyle5);
 
                     // DESCRICAO
-                    DataGridColumnStyle columnStyle201 = new DataGridTextBoxColumn();
-                    columnStyle201.MappingName = "DESCRICAO";
-                    columnStyle201.HeaderText = "Descrição";
-                    columnStyle201.Width = 180;
-                    style1.GridColumnStyles.Add(columnStyle201);
+                    DataGridColumnStyle columnStyle1 = new DataGridTextBoxColumn();
+                    columnStyle1.MappingName = "DESCRICAO";
+                    columnStyle1.HeaderText = "Descrição";
+                    columnStyle1.Width = 180;
+                    style1.GridColumnStyles.Add(columnStyle1);
 
 
                     DataGridColumnStyle columnStyle2 = new DataGridTextBoxColumn();
@@ -498,11 +498,11 @@ namespace CodeBar_wce
                     style1.GridColumnStyles.Add(columnStyle9);
 
                     // CAP.PESO
-                    DataGridColumnStyle columnStyle100 = new DataGridTextBoxColumn();
-                    columnStyle100.MappingName = "HAB_CAPPESO";
-                    columnStyle100.HeaderText = "Cap.Peso";
-                    columnStyle100.Width = 60;
-                    style1.GridColumnStyles.Add(columnStyle100);
+                    DataGridColumnStyle columnStyle10 = new DataGridTextBoxColumn();
+                    columnStyle10.MappingName = "HAB_CAPPESO";
+                    columnStyle10.HeaderText = "Cap.Peso";
+                    columnStyle10.Width = 60;
+                    style1.GridColumnStyles.Add(columnStyle10);
 
                 }
 
@@ -545,15 +545,15 @@ namespace CodeBar_wce
 
         private void CarregaComboTipoSetor()
         {
-            WSCodeBar F = new WSCodeBar();
+            WSCodeBar ws = new WSCodeBar();
             string S_error_code = "";
             CodeBar_wce.Config config = new Config();
-            F.Url = config.URLWebService;
+            ws.Url = config.URLWebService;
 
             dtTipoSetEst = null;
             // The sector list is loaded for the current cod_lote, so cod_lote must be set before
             // the form loads. A failure here is not caught and propagates out of Load.
-            dtTipoSetEst = F.GetTipoSetorEstoque("", "", 1, cod_lote, out S_error_code).Tables[0];
+            dtTipoSetEst = ws.GetTipoSetorEstoque("", "", 1, cod_lote, out S_error_code).Tables[0];
             dtTipoSetEst.TableName = "Mercadorias para Carregamento";
             // Binding the data source changes the combo text and raises TextChanged, which already
             // loads the grid once before TipoSetorEstoque runs on the next line. ValueMember goes
@@ -571,9 +571,9 @@ namespace CodeBar_wce
             {
                 return;
             }
-            int s_CodProd = int.Parse(((DataTable)(dtgMercCarregItens.DataSource)).Rows[dtgMercCarregItens.CurrentRowIndex]["COD_PROD"].ToString());
+            int cod_prod = int.Parse(((DataTable)(dtgMercCarregItens.DataSource)).Rows[dtgMercCarregItens.CurrentRowIndex]["COD_PROD"].ToString());
             string s_Prod = ((DataTable)(dtgMercCarregItens.DataSource)).Rows[dtgMercCarregItens.CurrentRowIndex]["DESCRICAO"].ToString();
-            string str = "Deseja limpar conferência do item: " + s_CodProd + "-" + s_Prod + " ?";
+            string str = "Deseja limpar conferência do item: " + cod_prod + "-" + s_Prod + " ?";
             string caption = "Limpa Item";
             MessageBoxButtons buttons = MessageBoxButtons.YesNo;
             DialogResult result;
@@ -584,12 +584,12 @@ namespace CodeBar_wce
             // pressing Enter confirms.
             if (result == DialogResult.Yes)
             {
-                WSCodeBar F = new WSCodeBar();
+                WSCodeBar ws = new WSCodeBar();
                 CodeBar_wce.Config config = new Config();
-                F.Url = config.URLWebService;
+                ws.Url = config.URLWebService;
                 // The service reply is ignored, and the grid is reloaded whether or not the
                 // deletion succeeded.
-                F.DelItemLote("", "", 1,cod_lote,s_CodProd);
+                ws.DelItemLote("", "", 1,cod_lote,cod_prod);
                 CarregaItensLote();
             }
            
