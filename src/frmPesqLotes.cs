@@ -333,41 +333,41 @@ namespace CodeBar_wce
 			dgStyle.MappingName = "Lotes";  
 
 			// Itinerarios
-			DataGridColumnStyle ColPedFilial = new DataGridTextBoxColumn();
-			ColPedFilial.MappingName = "ITNDES";
-			ColPedFilial.HeaderText = "Itinerário";
-			ColPedFilial.Width= 120;
-			dgStyle.GridColumnStyles.Add(ColPedFilial);
+			DataGridColumnStyle ColItinerario = new DataGridTextBoxColumn();
+			ColItinerario.MappingName = "ITNDES";
+			ColItinerario.HeaderText = "Itinerário";
+			ColItinerario.Width= 120;
+			dgStyle.GridColumnStyles.Add(ColItinerario);
 			
 			// Qtd Pedido
-			DataGridColumnStyle ColPedRca = new DataGridTextBoxColumn();
-			ColPedRca.MappingName = "QTD_PEDIDOS";
-			ColPedRca.HeaderText = "Qtd.Ped";
-			ColPedRca.Width= 50;
-			dgStyle.GridColumnStyles.Add(ColPedRca);
+			DataGridColumnStyle ColQtdPedidos = new DataGridTextBoxColumn();
+			ColQtdPedidos.MappingName = "QTD_PEDIDOS";
+			ColQtdPedidos.HeaderText = "Qtd.Ped";
+			ColQtdPedidos.Width= 50;
+			dgStyle.GridColumnStyles.Add(ColQtdPedidos);
 
 			// Lote
-			DataGridColumnStyle ColPedVenda = new DataGridTextBoxColumn();
-			ColPedVenda.MappingName = "COD_LOTE";
-			ColPedVenda.NullText = "";
-			ColPedVenda.HeaderText = "Lote";
-			ColPedVenda.Width= 60;
-			dgStyle.GridColumnStyles.Add(ColPedVenda);
+			DataGridColumnStyle ColLote = new DataGridTextBoxColumn();
+			ColLote.MappingName = "COD_LOTE";
+			ColLote.NullText = "";
+			ColLote.HeaderText = "Lote";
+			ColLote.Width= 60;
+			dgStyle.GridColumnStyles.Add(ColLote);
 
 			// Status do lote
-			DataGridColumnStyle ColPedCli = new DataGridTextBoxColumn();
-			ColPedCli.MappingName = "STATUS_LOTE";
-			ColPedCli.HeaderText = "Status";
-			ColPedCli.Width= 100;
-			dgStyle.GridColumnStyles.Add(ColPedCli);
+			DataGridColumnStyle ColStatusLote = new DataGridTextBoxColumn();
+			ColStatusLote.MappingName = "STATUS_LOTE";
+			ColStatusLote.HeaderText = "Status";
+			ColStatusLote.Width= 100;
+			dgStyle.GridColumnStyles.Add(ColStatusLote);
 
 
 			// Veiculo
-			DataGridColumnStyle ColPedTransp = new DataGridTextBoxColumn();
-			ColPedTransp.MappingName = "VEICULO";
-			ColPedTransp.HeaderText = "Veículo";
-			ColPedTransp.Width= 50;
-			dgStyle.GridColumnStyles.Add(ColPedTransp);
+			DataGridColumnStyle ColVeiculo = new DataGridTextBoxColumn();
+			ColVeiculo.MappingName = "VEICULO";
+			ColVeiculo.HeaderText = "Veículo";
+			ColVeiculo.Width= 50;
+			dgStyle.GridColumnStyles.Add(ColVeiculo);
 
 			
 			
