@@ -33,7 +33,7 @@ namespace CodeBar_wce
             // 
             // txtUsuario
             // 
-            this.txtUsuario.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            this.txtUsuario.BackColor = System.Drawing.Color.FromArgb(192, 255, 192);
             this.txtUsuario.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
             this.txtUsuario.Location = new System.Drawing.Point(10, 42);
             this.txtUsuario.MaxLength = 30;
