@@ -200,13 +200,13 @@ namespace CodeBar_wce
 				return;
 			} 
 
-			frmItensPedido f2 = new frmItensPedido();
+			frmItensPedido frmItPed = new frmItensPedido();
 
-			f2.cod_ped = idpedido;
-			f2.sit_ped = sit_ped;
-			f2.info_lote = info_lote;
-			f2.cod_lote = cod_lote;
-			f2.ShowDialog();
+			frmItPed.cod_ped = idpedido;
+			frmItPed.sit_ped = sit_ped;
+			frmItPed.info_lote = info_lote;
+			frmItPed.cod_lote = cod_lote;
+			frmItPed.ShowDialog();
 
 			this.Close();
 		}
