@@ -435,9 +435,8 @@ namespace CodeBar_wce
 				// 
 				sResult = wsCode.SetStatusLote("","", 1, cod_lote, status_lote);
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
-				err.Message.ToString();
 				// Any failure, including a wrong URL or no network, becomes "false", which the
 				// caller shows as an alert.
 				sResult = "false";
